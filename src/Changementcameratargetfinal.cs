@@ -9,10 +9,14 @@ public class Changementcameratargetfinal : MonoBehaviour {
 	private bool EnterpA;
 	private bool EnterpB;
 
+	void Start () {
+		Camdistance = Camera.main.GetComponent<Camdistance>();
+	}
 
 	void FixedUpdate () {
 		if (EnterpA == true && EnterpB == true)
 		{
+			Camdistance.finalEnterTrigger = true;
 		}
 	
 	}

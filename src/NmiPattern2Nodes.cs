@@ -42,13 +42,13 @@ public class NmiPattern2Nodes : MonoBehaviour
 		// is reached.
 		if (transform.position == destination && Return == false)
 		{
-			if(i >= Nodes.Capacity-1 && Cycle == false)
+			if(i >= Nodes.Count-1 && Cycle == false)
 				Return = true;
 			else
 			{
 				i++;
 				
-				if(i > Nodes.Capacity-1 && Cycle == true)
+				if(i > Nodes.Count-1 && Cycle == true)
 				{
 					i = 0;
 				}
