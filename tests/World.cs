@@ -12,13 +12,18 @@ public abstract class World : IDisposable
 {
 	protected World()
 	{
-		Host.Reset();
-		Host.PrefsFile = Path.GetTempFileName();
-		File.Delete(Host.PrefsFile);
+		Fresh();
 	}
 
 	public void Dispose()
 	{
+		File.Delete(Host.PrefsFile);
+	}
+
+	protected static void Fresh()
+	{
+		Host.Reset();
+		Host.PrefsFile = Path.GetTempFileName();
 		File.Delete(Host.PrefsFile);
 	}
 
@@ -33,6 +38,16 @@ public abstract class World : IDisposable
 	}
 
 	/// <summary>
+	/// A trigger box.
+	/// </summary>
+	protected static GameObject Zone(string name, float x, float y, float width, float height)
+	{
+		GameObject o = Make(name, x, y);
+		Scenes.Box(o, width, height);
+		return o;
+	}
+
+	/// <summary>
 	/// Opens the example's level 2 and runs its first frame.
 	/// </summary>
 	protected static Scr_GameManager Level()
@@ -40,7 +55,23 @@ public abstract class World : IDisposable
 		Scenes.RegisterAll();
 		Host.Open(2);
 		Host.Step();
-		return Scr_GameManager.Instance();
+		return Gm;
+	}
+
+	protected static Scr_GameManager Gm { get { return Scr_GameManager.Instance(); } }
+	protected static GameObject A { get { return Gm.PlayerA; } }
+	protected static GameObject B { get { return Gm.PlayerB; } }
+	protected static Camdistance Cam { get { return GameObject.Find("Main Camera").GetComponent<Camdistance>(); } }
+	protected static Scr_FonctionDistanceAB Bomb { get { return GameObject.Find("Pre_Bomb").GetComponent<Scr_FonctionDistanceAB>(); } }
+
+	protected static Animator Anim(GameObject o)
+	{
+		return o.GetComponent<Animator>();
+	}
+
+	protected static void At(GameObject o, float x, float y)
+	{
+		o.transform.position = new Vector3(x, y, 0);
 	}
 
 	protected static void Axes(float p1x, float p1y, float p2x, float p2y)
