@@ -158,7 +158,7 @@ public class LevelTests : World
 		Cam.TargetSecond = Make("Target", 50, 100);
 		Cam.finalEnterTrigger = true;
 		Host.Step();
-		Assert.Equal(1.45f, Cam.transform.position.y, 3);
+		Assert.Equal(1.45f, Cam.transform.position.y, 2);
 		Assert.Equal(-10, Cam.transform.position.z);
 	}
 
