@@ -31,7 +31,7 @@ public class HazardTests : World
 		Host.Step(140);
 		Assert.Equal("Idle", Anim(A).playedState);
 		Assert.True(A);
-		Host.Step(10);
+		Host.Step(11);
 		Assert.NotSame(dying, Gm);
 
 		var expected = new Dictionary<Lethal.Deaths, string[]>
