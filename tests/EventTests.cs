@@ -1,0 +1,142 @@
+using UnityEngine;
+using Xunit;
+
+public class EventTests : World
+{
+	static GameObject MovieCamPrefab()
+	{
+		GameObject o = Make("MovieCam", 0, 0);
+		Add<Camera>(o);
+		Add<CameraFade>(o);
+		return Host.MakePrefab(o);
+	}
+
+	static MoveCamera FlyOver()
+	{
+		MoveCamera move = Add<MoveCamera>(Make("FlyOver", 0, 0));
+		move.MyCheckPointCamera = Make("CheckPoint", 3, 20);
+		move.MyBackGround = Make("Background", 0, 0);
+		move.MovieCam = MovieCamPrefab();
+		move.speed = 50;
+		move.destinationLevel = 3;
+		move.timeTitle = 1;
+		return move;
+	}
+
+	[Fact]
+	public void TheFlyOverPadsChangeTheMusicFlyTheMovieCameraSaveAndLoad()
+	{
+		Level();
+		MoveCamera move = FlyOver();
+		foreach (float x in new[] { 0f, 6f })
+		{
+			TeleportNv3 pad = Add<TeleportNv3>(Zone("Pad", x, -2, 1, 1));
+			pad.MyEvent = move.gameObject;
+			pad.destinationLevel = 3;
+			pad.cameraStop01 = 0.5f;
+		}
+		Host.Step();
+		At(A, 0, -2);
+		Host.Step(2);
+		At(B, 6, -2);
+		Host.Step(2);
+		Assert.Equal(3, PlayerPrefs.GetInt("LevelSave"));
+		Assert.Equal("soundCutSceneLvl2", Gm.Music.GetComponent<AudioSource>().clip.name);
+		Assert.Equal(-1.3f, B.transform.position.y, 4);
+		Host.Step(40);
+		Assert.Null(Camera.main);
+		Assert.True(GameObject.Find("MovieCam(Clone)").transform.position.y > 10);
+		Host.Step(60);
+		Assert.Equal(3, Application.loadedLevel);
+	}
+
+	[Fact]
+	public void BothPlayersInsideStartTheFlyOver()
+	{
+		Level();
+		MoveCamera move = FlyOver();
+		TriggerIn trigger = Add<TriggerIn>(Zone("In", 3, 1.25f, 8, 2));
+		trigger.MyEvent = move.gameObject;
+		Host.Step(3);
+		Assert.True(move.Activation);
+	}
+
+	[Fact]
+	public void HoldingBothPlatesPlaysTheEndingAndLoadsTheDestination()
+	{
+		Level();
+		GameObject plate2 = Zone("Plate2", 6, 5, 1, 1);
+		Add<Animator>(plate2);
+		Add<AudioSource>(plate2);
+		Add<Scr_Buttons>(plate2);
+		MoveCAm7_5 ending = Add<MoveCAm7_5>(Make("Ending", 0, 0));
+		Add<AudioSource>(ending.gameObject);
+		ending.Button01 = GameObject.Find("Plate");
+		ending.Button02 = plate2;
+		ending.MovieCam = MovieCamPrefab();
+		ending.destinationLevel = 3;
+		ending.myDoor = GameObject.Find("Door");
+		ending.CoordonneeWaypoint = Make("Waypoint", 3, 10);
+		ending.frameNmbr = 10;
+		ending.MyBackGround = Make("Background", 0, 0);
+		SpriteRenderer background = Add<SpriteRenderer>(ending.MyBackGround);
+		At(A, 0, 5);
+		At(B, 6, 5);
+		Host.Step(4);
+		Assert.True(A.GetComponent<Character>().onMovie);
+		Assert.Equal(0, B.GetComponent<Character>().speed);
+		Assert.Null(Camera.main);
+		Host.Step(150);
+		Assert.False(Anim(ending.myDoor).GetBool("OpenDoor"));
+		Host.Step(150);
+		Assert.Equal(1, background.color.a);
+		Assert.Equal("Schrug", Anim(A).playedState);
+		CameraFade fade = GameObject.Find("MovieCam(Clone)").GetComponent<CameraFade>();
+		Assert.True(fade.color.a > 0.1f);
+		Host.Step(100);
+		Assert.True(ending.GetComponent<AudioSource>().isPlaying);
+		Assert.True(fade.color.a > 0.5f && fade.color.r == 0);
+		Host.Step(100);
+		Assert.Equal(3, PlayerPrefs.GetInt("LevelSave"));
+		Assert.Equal(3, Application.loadedLevel);
+	}
+
+	[Fact]
+	public void TheEndingCameraFollowsMovesOrGlitchesAsEachTriggerSays()
+	{
+		Level();
+		scr_EventFin fin = Add<scr_EventFin>(Make("EventFin", 0, 0));
+		fin.MovieCam = MovieCamPrefab();
+		fin.Perso1 = A;
+		fin.Perso2 = B;
+		fin.MyBackground = Make("Background", 0, 0);
+		Add<Animator>(fin.MyBackground);
+		TriggerFin follow = Add<TriggerFin>(Zone("Follow", 3, 1.25f, 8, 2));
+		follow.MyEvent = fin.gameObject;
+		follow.followCharacter = true;
+		Host.Step(3);
+		Assert.Null(Camera.main);
+		Assert.True(fin.isFollowingCharacter);
+		Transform movie = GameObject.Find("MovieCam(Clone)").transform;
+		Assert.Equal(movie.position.y - 8, fin.MyBackground.transform.position.y);
+		TriggerFin move = Add<TriggerFin>(Zone("Move", 3, 1.25f, 8, 2));
+		move.MyEvent = fin.gameObject;
+		move.mvtCamera = true;
+		move.nextCheckPoint = Make("CheckPoint", 3, 40);
+		Host.Step(3);
+		Assert.True(fin.isMvmCam && !fin.isFollowingCharacter);
+		float y = movie.position.y;
+		TriggerFin glitch = Add<TriggerFin>(Zone("Glitch", 3, 1.25f, 8, 2));
+		glitch.MyEvent = fin.gameObject;
+		glitch.lanceGlish = true;
+		glitch.MyBackground = fin.MyBackground;
+		glitch.destinationLevel = 3;
+		Host.Step(3);
+		Assert.True(Anim(fin.MyBackground).GetBool("isGlitching"));
+		Assert.True(movie.position.y > y);
+		Host.Step(250);
+		Assert.Equal(3, Application.loadedLevel);
+		Assert.Equal(3, PlayerPrefs.GetInt("LevelSave"));
+		Assert.False(Gm.Music.GetComponent<AudioSource>().isPlaying);
+	}
+}
