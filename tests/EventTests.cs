@@ -139,4 +139,89 @@ public class EventTests : World
 		Assert.Equal(3, PlayerPrefs.GetInt("LevelSave"));
 		Assert.False(Gm.Music.GetComponent<AudioSource>().isPlaying);
 	}
+
+	static Node MakeNode(float x, float y, float xAxis, float yAxis)
+	{
+		Node node = Add<Node>(Make("Node", x, y));
+		node.xAxis = xAxis;
+		node.yAxis = yAxis;
+		node.characterSpeed = 5;
+		return node;
+	}
+
+	[Fact]
+	public void AScriptedWalkFollowsItsNodesAndWaitsAtAStop()
+	{
+		Level();
+		Character a = A.GetComponent<Character>();
+		EndScene walk = Add<EndScene>(A);
+		walk.Speed = 5;
+		walk.Nodes.Add(MakeNode(0, 1.25f, 0, 1).gameObject);
+		Node stop = MakeNode(0, 3, 0, 1);
+		stop.stop = true;
+		stop.timeStopped = 1;
+		walk.Nodes.Add(stop.gameObject);
+		walk.Nodes.Add(MakeNode(2, 3, 1, 0).gameObject);
+		Host.Step(10);
+		Assert.True(a.onMovie);
+		Assert.Equal(1, a.yAxisValueForAnimation);
+		Host.Step(30);
+		Assert.Equal(new Vector3(0, 3, 0), A.transform.position);
+		Assert.Equal(0, a.yAxisValueForAnimation);
+		Host.Step(40);
+		Assert.True(A.transform.position.x > 0);
+		Host.Step(30);
+		Assert.Equal(new Vector3(2, 3, 0), A.transform.position);
+		Assert.Equal(1, a.xAxisValueForAnimation);
+		Assert.Equal(5, a.speed);
+	}
+
+	static SpriteRenderer Background()
+	{
+		return Add<SpriteRenderer>(Make("Background", 0, 0));
+	}
+
+	[Fact]
+	public void TheIntroHoldsThePlayersThenFadesTheBackgroundOut()
+	{
+		Level();
+		EventStart intro = Add<EventStart>(Make("Intro", 0, 0));
+		SpriteRenderer background = Background();
+		intro.MyBackGround = background.gameObject;
+		intro.frameNmbr = 4;
+		Axes(1, 0, 0, 0);
+		Host.Step(90);
+		Assert.Equal(0, A.transform.position.x);
+		Assert.Equal(1, background.color.a);
+		Host.Step(17);
+		Assert.Equal(0.5f, background.color.a);
+		Host.Step(10);
+		Assert.Equal(0, background.color.a);
+		Assert.False(A.GetComponent<Character>().onMovie);
+	}
+
+	[Fact]
+	public void AnOpacityZoneFadesTheBackgroundInOnTheFirstEntry()
+	{
+		Level();
+		triggerOpacity opacity = Add<triggerOpacity>(Zone("Opacity", 0, 1.25f, 1, 1));
+		SpriteRenderer background = Background();
+		opacity.MyBackGround = background.gameObject;
+		opacity.frameNmbr = 5;
+		opacity.ajoutA = true;
+		Host.Step();
+		Assert.Equal(0.2f, background.color.a);
+		Host.Step(5);
+		Assert.Equal(1, background.color.a);
+	}
+
+	[Fact]
+	public void ASpeedZoneGivesItsSpeedToWhoStaysInside()
+	{
+		Level();
+		Add<EndGame>(Zone("Speed", 0, 1.25f, 1, 1)).NewSpeed = 3;
+		Host.Step(2);
+		Assert.Equal(3, A.GetComponent<Character>().speed);
+		Assert.Equal(10, B.GetComponent<Character>().speed);
+	}
 }
