@@ -77,8 +77,8 @@ public class LevelTests : World
 	public void TheBombBandsRunRedYellowGreenYellowRedWithInclusiveEdges()
 	{
 		Level();
-		float[] distances = { 0.5f, 1, 1.5f, 2.5f, 3.5f, 4, 4.5f };
-		int[] states = { 2, 2, 1, 0, 1, 1, 2 };
+		float[] distances = { 0.5f, 1, 1.5f, 2, 2.5f, 3, 3.5f, 4, 4.5f };
+		int[] states = { 2, 2, 1, 1, 0, 0, 1, 1, 2 };
 		Bomb.jauneProche = 2;
 		Bomb.vert = 3;
 		Bomb.jauneLoin = 4;
