@@ -177,8 +177,8 @@ public static class Program
 	public static void Main()
 	{
 		Scenes.RegisterAll();
-		Host.Open(0);
-		Host.Step();
+		Application.LoadLevel(0);
+		Host.Step(2);
 		Console.WriteLine(State());
 		string line;
 		while ((line = Console.ReadLine()) != null && line.Trim() != "quit")

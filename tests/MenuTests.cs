@@ -6,8 +6,8 @@ public class MenuTests : World
 	static GameObject Menu()
 	{
 		Scenes.RegisterAll();
-		Host.Open(0);
-		Host.Step();
+		Application.LoadLevel(0);
+		Host.Step(2);
 		return GameObject.Find("Menu");
 	}
 

@@ -53,8 +53,8 @@ public abstract class World : IDisposable
 	protected static Scr_GameManager Level()
 	{
 		Scenes.RegisterAll();
-		Host.Open(2);
-		Host.Step();
+		Application.LoadLevel(2);
+		Host.Step(2);
 		return Gm;
 	}
 

@@ -23,15 +23,6 @@ namespace UnityEngine
 			sceneNames[index] = name;
 		}
 
-		/// <summary>
-		/// Builds the registered level at once, as the player opens the first scene.
-		/// </summary>
-		public static void Open(int index)
-		{
-			Application.loadedLevel = index;
-			scenes[index]();
-		}
-
 		public static void SetAxis(string axisName, float value)
 		{
 			Input.axes[axisName] = value;
@@ -238,7 +229,8 @@ namespace UnityEngine
 						o.DestroyNow();
 				destroys.Clear();
 				touching.Clear();
-				Open(level);
+				Application.loadedLevel = level;
+				scenes[level]();
 			}
 		}
 	}
