@@ -34,7 +34,7 @@ public abstract class World : IDisposable
 
 	protected static T Add<T>(GameObject o) where T : Component
 	{
-		return o.AddComponent<T>();
+		return Scenes.Add<T>(o);
 	}
 
 	/// <summary>
