@@ -13,6 +13,11 @@ public class EnemyFollow : MonoBehaviour {
 	}
 
 	void Update () {
+		// The players may spawn after Start, so they are looked up here.
+		if (Perso1 == null && Perso2 == null) {
+			Perso1 = GameObject.FindGameObjectWithTag ("pA");
+			Perso2 = GameObject.FindGameObjectWithTag ("pB");
+		}
 		Distance1 = Vector2.Distance(transform.position,  Perso1.transform.position);
 		Distance2 = Vector2.Distance(transform.position,  Perso2.transform.position);
 		// Speed is in units per second, and MoveTowards stops at the target instead of

@@ -33,6 +33,13 @@ public class EnemyFollowTurn : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
+		// The players may spawn after Start, so they are looked up here and the target is
+		// picked from them then.
+		if (Perso1 == null && Perso2 == null) {
+			Perso1 = GameObject.FindGameObjectWithTag ("pA");
+			Perso2 = GameObject.FindGameObjectWithTag ("pB");
+			Start ();
+		}
 		// The vector points from target to enemy; exactly 90 degrees turns neither way.
 		AngleEnemy = Vector2.Angle (transform.right, transform.position - Amb.transform.position);
 

@@ -42,9 +42,6 @@ public class scr_EventFin : MonoBehaviour {
 		MovieCamComp = MovieCamera.GetComponent<Camera> ();
 		MovieCamComp.camera.active = true;
 		MovieCamComp.orthographicSize = 16;
-		// X is fixed from the players' starting midpoint; only Y is updated later.
-		CamPlacex = (Perso1.transform.position.x + Perso2.transform.position.x)/2;
-		CamPos.x = CamPlacex;
 		isMvmCam = false;
 		isFollowingCharacter = false;
 		
@@ -52,6 +49,14 @@ public class scr_EventFin : MonoBehaviour {
 	}
 	
 	void FixedUpdate () {
+		// The players may spawn after Start, so they are looked up here; X is fixed from their
+		// midpoint then, and only Y is updated later.
+		if (Perso1 == null && Perso2 == null) {
+			Perso1 = GameObject.FindGameObjectWithTag ("pA");
+			Perso2 = GameObject.FindGameObjectWithTag ("pB");
+			CamPlacex = (Perso1.transform.position.x + Perso2.transform.position.x)/2;
+			CamPos.x = CamPlacex;
+		}
 		if (isFollowingCharacter == true) {
 			CamPlacey = (Perso1.transform.position.y + Perso2.transform.position.y)/2;
 			CamPosLastFrame = CamPos; 

@@ -104,13 +104,14 @@ public class EventTests : World
 	[Fact]
 	public void TheEndingCameraFollowsMovesOrGlitchesAsEachTriggerSays()
 	{
-		Level();
-		scr_EventFin fin = Add<scr_EventFin>(Make("EventFin", 0, 0));
-		fin.MovieCam = MovieCamPrefab();
-		fin.Perso1 = A;
-		fin.Perso2 = B;
-		fin.MyBackground = Make("Background", 0, 0);
-		Add<Animator>(fin.MyBackground);
+		scr_EventFin fin = null;
+		Level(() =>
+		{
+			fin = Add<scr_EventFin>(Make("EventFin", 0, 0));
+			fin.MovieCam = MovieCamPrefab();
+			fin.MyBackground = Make("Background", 0, 0);
+			Add<Animator>(fin.MyBackground);
+		});
 		TriggerFin follow = Add<TriggerFin>(Zone("Follow", 3, 1.25f, 8, 2));
 		follow.MyEvent = fin.gameObject;
 		follow.followCharacter = true;
@@ -119,6 +120,8 @@ public class EventTests : World
 		Assert.True(fin.isFollowingCharacter);
 		Transform movie = GameObject.Find("MovieCam(Clone)").transform;
 		Assert.Equal(movie.position.y - 8, fin.MyBackground.transform.position.y);
+		Host.Step(10);
+		Assert.True(movie.position.x > 0.05f && movie.position.y > 0.02f);
 		TriggerFin move = Add<TriggerFin>(Zone("Move", 3, 1.25f, 8, 2));
 		move.MyEvent = fin.gameObject;
 		move.mvtCamera = true;

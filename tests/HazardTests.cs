@@ -103,15 +103,11 @@ public class HazardTests : World
 	[Fact]
 	public void AChaserHeadsForTheNearerPlayerAndKillsBothOnContact()
 	{
-		Level();
-		GameObject o = Zone("Enemy", 4, -2, 1, 1);
-		EnemyFollow enemy = Add<EnemyFollow>(o);
-		enemy.Perso1 = A;
-		enemy.Perso2 = B;
-		enemy.Speed = 5;
-		Host.Step();
-		Assert.Equal(0.1f, Vector2.Distance(o.transform.position, new Vector2(4, -2)), 3);
-		Assert.True(Vector2.Distance(o.transform.position, B.transform.position) < Vector2.Distance(new Vector2(4, -2), B.transform.position) - 0.099f);
+		EnemyFollow enemy = null;
+		Level(() => { enemy = Add<EnemyFollow>(Zone("Enemy", 4, -2, 1, 1)); enemy.Speed = 5; });
+		Vector3 start = new Vector3(4, -2, 0);
+		Assert.Equal(0.1f, Vector2.Distance(enemy.transform.position, start), 3);
+		Assert.True(Vector2.Distance(enemy.transform.position, B.transform.position) < Vector2.Distance(start, B.transform.position) - 0.099f);
 		Host.Step(40);
 		Assert.True(Gm.isDiying);
 		Assert.Equal("ExplosionP2", Anim(B).playedState);
@@ -120,19 +116,22 @@ public class HazardTests : World
 	[Fact]
 	public void ATurningEnemyMovesInItsOwnAxesAndTurnsTowardItsTarget()
 	{
-		GameObject target = Make("Target", 5, 5);
-		EnemyFollowTurn enemy = Add<EnemyFollowTurn>(Make("Enemy", 0, 0));
-		enemy.Perso1 = target;
-		enemy.Perso2 = target;
-		enemy.Movements = new Vector3(1, 0, 0);
-		enemy.LeftAngle = new Vector3(0, 0, 90);
-		enemy.RightAngle = new Vector3(0, 0, -90);
-		Host.Step();
-		Assert.Equal(0.02f, enemy.transform.position.x, 4);
+		EnemyFollowTurn enemy = null;
+		Level(() =>
+		{
+			enemy = Add<EnemyFollowTurn>(Make("Enemy", 3, -3));
+			enemy.Movements = new Vector3(1, 0, 0);
+			enemy.LeftAngle = new Vector3(0, 0, 90);
+			enemy.RightAngle = new Vector3(0, 0, -90);
+		});
+		Assert.Contains(enemy.Amb, new[] { A, B });
+		Assert.Equal(3.02f, enemy.transform.position.x, 4);
+		// A is behind the enemy (RightAngle), B ahead of it (LeftAngle).
+		Assert.Equal(enemy.Amb == B, enemy.transform.right.y > 0.03f);
+		Assert.Equal(enemy.Amb == A, enemy.transform.right.y < -0.03f);
+		At(enemy.Amb, 20, -3);
+		Host.Step(3);
 		Assert.True(enemy.transform.right.y > 0.03f);
-		At(target, -5, 0);
-		Host.Step(2);
-		Assert.True(enemy.transform.right.y < 0.04f);
 	}
 
 	static List<Vector3> Patrol(bool cycle, bool inv)

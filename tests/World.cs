@@ -48,11 +48,14 @@ public abstract class World : IDisposable
 	}
 
 	/// <summary>
-	/// Opens the example's level 2 and runs its first frame.
+	/// Opens the example's level 2, with what first makes ahead of the level's own objects, and
+	/// runs its first frame.
 	/// </summary>
-	protected static Scr_GameManager Level()
+	protected static Scr_GameManager Level(Action first = null)
 	{
 		Scenes.RegisterAll();
+		if (first != null)
+			Host.Register(2, "level2", () => { first(); Scenes.Level(3); });
 		Application.LoadLevel(2);
 		Host.Step(2);
 		return Gm;
