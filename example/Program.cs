@@ -184,16 +184,17 @@ public static class Program
 		while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
 		{
 			string[] words = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+			int frames = 0;
 			if (line.Trim() == "new")
 				Click<StartNewGame>("NewGame");
 			else if (line.Trim() == "continue")
 				Click<ContinueGame>("ContinueGame");
-			else if (words.Length == 5)
+			else if (words.Length == 5 && Array.TrueForAll(words, w => float.TryParse(w, out _)) && int.TryParse(words[4], out frames))
 			{
 				string[] axes = { "P1Horizontal", "P1Vertical", "P2Horizontal", "P2Vertical" };
 				for (int i = 0; i < 4; i++)
 					Host.SetAxis(axes[i], float.Parse(words[i]));
-				Host.Step(int.Parse(words[4]));
+				Host.Step(frames);
 			}
 			else
 			{
