@@ -49,9 +49,11 @@ public class Alternator : Ingredients {
 	
 	public override void Activate()
 	{
-		isActivated = true;
-		// Calling Activate again before Deactivate schedules a second timer chain.
-		Alternate();
+		// A second Activate before Deactivate leaves the running timer chain alone.
+		if(!isActivated){
+			isActivated = true;
+			Alternate();
+		}
 	}
 	
 	public override void Deactivate()

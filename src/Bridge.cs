@@ -72,13 +72,15 @@ public class Bridge : Ingredients {
 
 	public void DeadlyTrue(){
 		// Turning the collider off stops later trigger events, so the players' counts are
-		// decremented here by hand.
+		// decremented here by hand, and they count as off the bridge until they enter again.
 		collider2D.enabled = false;
 		if(playerAIsOnMe){
 			playerAIsOnMe.TilesActuallyTouching--;
+			playerAIsOnMe = null;
 		}
 		if(playerBIsOnMe){
 			playerBIsOnMe.TilesActuallyTouching--;
+			playerBIsOnMe = null;
 		}
 
 	}

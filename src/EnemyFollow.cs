@@ -14,7 +14,7 @@ public class EnemyFollow : MonoBehaviour {
 
 	void Update () {
 		// The players may spawn after Start, so they are looked up here.
-		if (Perso1 == null && Perso2 == null) {
+		if (Perso1 == null || Perso2 == null) {
 			Perso1 = GameObject.FindGameObjectWithTag ("pA");
 			Perso2 = GameObject.FindGameObjectWithTag ("pB");
 		}

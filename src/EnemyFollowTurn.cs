@@ -35,7 +35,7 @@ public class EnemyFollowTurn : MonoBehaviour
 	{
 		// The players may spawn after Start, so they are looked up here and the target is
 		// picked from them then.
-		if (Perso1 == null && Perso2 == null) {
+		if (Perso1 == null || Perso2 == null) {
 			Perso1 = GameObject.FindGameObjectWithTag ("pA");
 			Perso2 = GameObject.FindGameObjectWithTag ("pB");
 			Start ();

@@ -24,11 +24,12 @@ public class EventStart : MonoBehaviour {
 	
 	void FixedUpdate () {
 		// The players may spawn after Start, so they are looked up here; the fade starts on the
-		// first step where both lookups are attempted.
-		if (pA == null && pB == null) {
+		// first step where both are found.
+		if (pA == null || pB == null) {
 			pA = GameObject.FindGameObjectWithTag ("pA");
 			pB = GameObject.FindGameObjectWithTag ("pB");
-			StartCoroutine ("Alpha");
+			if (pA != null && pB != null)
+				StartCoroutine ("Alpha");
 		}
 	}
 

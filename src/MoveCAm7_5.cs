@@ -49,7 +49,7 @@ public class MoveCAm7_5 : MonoBehaviour {
 	}
 	
 	void FixedUpdate () {
-		if (pA == null && pB == null) {
+		if (pA == null || pB == null) {
 			pA = GameObject.FindGameObjectWithTag ("pA");
 			pB = GameObject.FindGameObjectWithTag ("pB");
 		}

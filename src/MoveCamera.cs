@@ -76,9 +76,8 @@ public class MoveCamera : MonoBehaviour
 			{
 				PlayerPrefs.SetInt("LevelSave", destinationLevel);
 
-				// endMove stays false, so the coroutine is started again on every step while the
-				// camera sits on the checkpoint.
-				endMove = false;
+				// endMove stops the flight, so the coroutine is started only once.
+				endMove = true;
 				StartCoroutine("WaitForTitle");
 			}
 		}
@@ -87,8 +86,7 @@ public class MoveCamera : MonoBehaviour
 	IEnumerator WaitForTitle()
 			{
 			yield return new WaitForSeconds(timeTitle);
-			// Each finished coroutine raises SesameEnd, and the GameManager only loads at exactly
-			// 2.
+			// Raises SesameEnd to 2, so the GameManager loads destinationLevel.
 			Scr_GameManager.Instance().LevelToLoad = destinationLevel;
 			Scr_GameManager.Instance().SesameEnd++;
 			}

@@ -59,7 +59,10 @@ public class Scr_Exit : Ingredients {
 					animMyRest.SetBool ("OpenDoor", false);
 				}
 				Anim.SetBool ("OpenDoor", false);
-				animStep.SetBool ("OpenDoor",false);
+				if(animStep != null)
+				{
+					animStep.SetBool ("OpenDoor",false);
+				}
 			}
 			else
 			{
@@ -68,7 +71,10 @@ public class Scr_Exit : Ingredients {
 					animMyRest.SetBool ("OpenDoor", true);
 				}
 				Anim.SetBool ("OpenDoor", true);
-				animStep.SetBool ("OpenDoor",true);
+				if(animStep != null)
+				{
+					animStep.SetBool ("OpenDoor",true);
+				}
 				
 
 			}

@@ -80,8 +80,8 @@ public class Scr_Teleport : MonoBehaviour
 		// SesameEnd is decremented for any player who leaves, including the one that triggered the
 		// sequence.
 		Scr_GameManager.Instance().SesameEnd--;
-		}
 		alreadyIncremented = false;
+		}
 	}
 	
 		/// <summary>

@@ -48,9 +48,9 @@ public class TeleportNv3 : MonoBehaviour
 		if (c.tag == "pA" || c.tag == "pB")
 		{
 			Scr_GameManager.Instance().SesameEnd--;
+			alreadyIncremented = false;
 		}
 		
-		alreadyIncremented = false;
 	}
 	
 	IEnumerator WaitForTeleport ()

@@ -51,7 +51,7 @@ public class scr_EventFin : MonoBehaviour {
 	void FixedUpdate () {
 		// The players may spawn after Start, so they are looked up here; X is fixed from their
 		// midpoint then, and only Y is updated later.
-		if (Perso1 == null && Perso2 == null) {
+		if (Perso1 == null || Perso2 == null) {
 			Perso1 = GameObject.FindGameObjectWithTag ("pA");
 			Perso2 = GameObject.FindGameObjectWithTag ("pB");
 			CamPlacex = (Perso1.transform.position.x + Perso2.transform.position.x)/2;

@@ -38,6 +38,12 @@ public class EventTests : World
 		Host.Step();
 		At(A, 0, -2);
 		Host.Step(2);
+		GameObject crate = Zone("Crate", 0, -2, 1, 1);
+		Add<Rigidbody2D>(crate);
+		Host.Step(2);
+		At(crate, 0, 30);
+		Host.Step(2);
+		Assert.False(Gm.isDiying);
 		At(B, 6, -2);
 		Host.Step(2);
 		Assert.Equal(3, PlayerPrefs.GetInt("LevelSave"));
@@ -46,8 +52,10 @@ public class EventTests : World
 		Host.Step(40);
 		Assert.Null(Camera.main);
 		Assert.True(GameObject.Find("MovieCam(Clone)").transform.position.y > 10);
+		Scr_GameManager before = Gm;
 		Host.Step(60);
 		Assert.Equal(3, Application.loadedLevel);
+		Assert.Equal(2, before.SesameEnd);
 	}
 
 	[Fact]
@@ -200,6 +208,17 @@ public class EventTests : World
 		Assert.Equal(0.5f, background.color.a);
 		Host.Step(10);
 		Assert.Equal(0, background.color.a);
+		Assert.False(A.GetComponent<Character>().onMovie);
+
+		// Players that spawn a few steps after the intro starts are waited for.
+		Fresh();
+		intro = Add<EventStart>(Make("Intro", 0, 0));
+		intro.MyBackGround = Background().gameObject;
+		intro.frameNmbr = 4;
+		Host.Step(3);
+		Scenes.Level(3);
+		Host.Step(130);
+		Assert.Equal(0, intro.MyBackGround.GetComponent<SpriteRenderer>().color.a);
 		Assert.False(A.GetComponent<Character>().onMovie);
 	}
 

@@ -169,6 +169,13 @@ public class LevelTests : World
 		At(A, 0, 10);
 		Host.Step(2);
 		Assert.Equal(1, Gm.SesameEnd);
+		// Something else crossing A's pad counts nobody again.
+		GameObject crate = Zone("Crate", 0, 10, 1, 1);
+		Add<Rigidbody2D>(crate);
+		Host.Step(2);
+		At(crate, 0, 30);
+		Host.Step(2);
+		Assert.False(Gm.isDiying);
 		At(B, 6, 10);
 		Host.Step(2);
 		Assert.True(Gm.isDiying);

@@ -64,6 +64,17 @@ public class PuzzleTests : World
 		Assert.Equal("FallP1", Anim(A).playedState);
 		bridge.gameObject.SendMessage("DeadlyFalse");
 		Assert.True(bridge.collider2D.enabled);
+
+		// B, on the ground and a bridge, walks off while the bridge is deadly; the next one is no fall.
+		Bridge second = MakeBridge(6, 1.25f);
+		Host.Step();
+		second.gameObject.SendMessage("DeadlyTrue");
+		At(B, 9, 1.25f);
+		Host.Step();
+		second.gameObject.SendMessage("DeadlyFalse");
+		Host.Step();
+		second.gameObject.SendMessage("DeadlyTrue");
+		Assert.Equal(1, B.GetComponent<Character>().TilesActuallyTouching);
 	}
 
 	[Fact]
@@ -101,7 +112,6 @@ public class PuzzleTests : World
 		Scr_Exit inverted = Door("Inverted", 1);
 		inverted.isOpen = true;
 		inverted.isActivated = true;
-		inverted.animStep = Add<Animator>(Make("Step2", 0, -20));
 		Lethal lethal = Add<Lethal>(Make("Lethal", 0, -20));
 		lethal.transform.parent = inverted.transform;
 		door.Activate();
