@@ -37,14 +37,14 @@ public class CamRalentiLvl3 : MonoBehaviour {
 	/// </summary>
 	IEnumerator ChangeSound()
 	{
-		while(music.GetComponent<AudioSource>().audio.volume>0)
+		while(music.GetComponent<AudioSource>().volume>0)
 		{
-		music.GetComponent<AudioSource>().audio.volume -= 0.01f;
+		music.GetComponent<AudioSource>().volume -= 0.01f;
 			yield return null;
 		}
-		music.GetComponent<AudioSource>().audio.volume = 0;
+		music.GetComponent<AudioSource>().volume = 0;
 		music.GetComponent<AudioSource>().clip = Clip2;
 		music.GetComponent<AudioSource>().Play();
-		music.GetComponent<AudioSource>().audio.volume = 1;
+		music.GetComponent<AudioSource>().volume = 1;
 	}
 }

@@ -54,15 +54,15 @@ public class TriggerFinal : MonoBehaviour
 		
 		
 		// The volume drops by 0.01 per frame, so a full fade takes about 100 frames.
-		while(music.GetComponent<AudioSource>().audio.volume >0)
+		while(music.GetComponent<AudioSource>().volume >0)
 		{			
-			music.GetComponent<AudioSource>().audio.volume -= 0.01f;
+			music.GetComponent<AudioSource>().volume -= 0.01f;
 			yield return null;
 		}
-		music.GetComponent<AudioSource>().audio.volume = 0;
+		music.GetComponent<AudioSource>().volume = 0;
 		music.GetComponent<AudioSource>().clip = Clip2;
 
 		music.GetComponent<AudioSource>().Play();
-		music.GetComponent<AudioSource>().audio.volume = 1;
+		music.GetComponent<AudioSource>().volume = 1;
 	}
 }

@@ -40,7 +40,7 @@ public class scr_EventFin : MonoBehaviour {
 		MainCamera.camera.active = false;
 		MovieCamera = Instantiate(MovieCam, MainCamera.transform.position, MainCamera.transform.rotation) as GameObject;
 		MovieCamComp = MovieCamera.GetComponent<Camera> ();
-		MovieCamComp.camera.active = true;
+		MovieCamComp.active = true;
 		MovieCamComp.orthographicSize = 16;
 		isMvmCam = false;
 		isFollowingCharacter = false;
