@@ -47,14 +47,14 @@ public class EventStart : MonoBehaviour {
 			for(float i= frameNmbr; i>=0; i--){
 				// Alpha runs from 1 down to 0; with frameNmbr 20 that is 21 steps of 0.05 s, about
 				// 1 s. A frameNmbr of 0 divides zero by zero on the first step.
-				myColor.a = i/frameNmbr*1;
+				myColor.a = i/frameNmbr;
 				MyBackGround.gameObject.GetComponent<SpriteRenderer>().color = myColor;
 				yield return new WaitForSeconds (0.05f);
 			}
 		}
 		else{
 			for(float i= 0; i<=frameNmbr; i++){
-				myColor.a = i/frameNmbr*1;
+				myColor.a = i/frameNmbr;
 				MyBackGround.gameObject.GetComponent<SpriteRenderer>().color = myColor;
 				yield return new WaitForSeconds (0.05f);
 			}

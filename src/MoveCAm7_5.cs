@@ -94,7 +94,7 @@ public class MoveCAm7_5 : MonoBehaviour {
 	{
 		// Starting at 1 skips the fully transparent step; with frameNmbr 10 the fade takes 1.5 s.
 		for(float i= 1; i<=frameNmbr; i++){
-			myColor.a = i/frameNmbr*1;
+			myColor.a = i/frameNmbr;
 			MyBackGround.gameObject.GetComponent<SpriteRenderer>().color = myColor;
 			yield return new WaitForSeconds (0.15f);
 		}

@@ -35,7 +35,7 @@ public class Scr_FonctionDistanceAB : MonoBehaviour
 	
 	private Animator Anim;
 	
-	private bool idead;
+	private bool isDead;
 	
 	// Use this for initialization
 	void Start () 
@@ -61,7 +61,7 @@ public class Scr_FonctionDistanceAB : MonoBehaviour
 			// The flag keeps the timer from being restarted every physics step while the players
 			// stay in the red band.
 			if(!coroutineStarted)
-			StartCoroutine("IdeadTimer");
+			StartCoroutine("DeathTimer");
 
 
 			Anim.SetInteger("State", 2);
@@ -71,21 +71,21 @@ public class Scr_FonctionDistanceAB : MonoBehaviour
 		{
 			// Leaving a red band cancels the pending explosion and lets a later red band start a
 			// fresh countdown.
-			StopCoroutine("IdeadTimer");
+			StopCoroutine("DeathTimer");
 			coroutineStarted = false;
 			Anim.SetInteger("State", 1);
 			ColorState = 1;
 		}
 		else if(distanceAB <= vert)
 		{
-			StopCoroutine("IdeadTimer");
+			StopCoroutine("DeathTimer");
 			coroutineStarted = false;
 			Anim.SetInteger("State", 0);
 			ColorState = 0;
 		}
 		else if(distanceAB <= jauneLoin)
 		{
-			StopCoroutine("IdeadTimer");
+			StopCoroutine("DeathTimer");
 			coroutineStarted = false;
 			Anim.SetInteger("State", 1);
 			ColorState = 1;
@@ -93,7 +93,7 @@ public class Scr_FonctionDistanceAB : MonoBehaviour
 		else
 		{
 			if(!coroutineStarted && distanceAB > jauneLoin)
-			StartCoroutine("IdeadTimer");
+			StartCoroutine("DeathTimer");
 			Anim.SetInteger("State", 2);
 			ColorState = 2;
 		}
@@ -121,15 +121,13 @@ public class Scr_FonctionDistanceAB : MonoBehaviour
 		personnageA = positionPersonnageA;
 		personnageB = positionPersonnageB;
 
-		float distanceAB = Vector2.Distance (personnageA, personnageB);
-
-		return distanceAB;
+		return Vector2.Distance (personnageA, personnageB);
 	}
 
-	public bool IDead
+	public bool IsDead
 		{
-			get { return idead; }
-			set { idead = value; }
+			get { return isDead; }
+			set { isDead = value; }
 		}
 
 	public GameObject PA
@@ -147,7 +145,7 @@ public class Scr_FonctionDistanceAB : MonoBehaviour
 	/// <summary>
 	/// Explodes both players after Timer seconds, unless a death is already in progress.
 	/// </summary>
-	IEnumerator IdeadTimer()
+	IEnumerator DeathTimer()
 	{		
 		coroutineStarted = true;
 		yield return new WaitForSeconds(Timer);

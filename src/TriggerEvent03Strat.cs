@@ -11,7 +11,7 @@ public class TriggerEvent03Strat : MonoBehaviour {
 	bool enterpB;
 	bool exitpA;
 	bool exitpB;
-	bool inside2;
+	bool bothInside;
 	bool retourNormalCam;
 	bool alreadyDone;
 	public GameObject Door01;
@@ -28,7 +28,7 @@ public class TriggerEvent03Strat : MonoBehaviour {
 	ParticleSystem ParticulSyst02;
 	// Use this for initialization
 	void Start () {
-		inside2 = false;
+		bothInside = false;
 		// The entry doors start activated so the players can walk in; the coroutine later
 		// deactivates them.
 		Door01.GetComponent<Scr_Exit> ().Activate ();
@@ -41,10 +41,10 @@ public class TriggerEvent03Strat : MonoBehaviour {
 	
 	void FixedUpdate () {
 
-		// The inside2 latch makes the sequence start once per entry of both players instead of on
+		// The bothInside latch makes the sequence start once per entry of both players instead of on
 		// every physics step.
-		if (enterpA == true && enterpB == true && inside2 == false) {
-			inside2 = true;
+		if (enterpA == true && enterpB == true && bothInside == false) {
+			bothInside = true;
 			Camera.main.GetComponent<Camdistance> ().VitesseZoom = vitesseZoomAvant;
 			StartCoroutine ("CloseTheDoor");
 		}
@@ -53,7 +53,7 @@ public class TriggerEvent03Strat : MonoBehaviour {
 			// The zoom back only runs after the coroutine has finished (retourNormalCam) and only
 			// once, since the collider is then disabled for good.
 			if(retourNormalCam == true && alreadyDone == false){
-				inside2 = false;
+				bothInside = false;
 				Camera.main.GetComponent<Camdistance> ().VitesseZoom = vitesseZoomArriere;
 				Camera.main.GetComponent<Camdistance> ().RetourCloseToNormalF ();
 				collider2D.enabled = false;

@@ -39,7 +39,7 @@ public class triggerOpacity : MonoBehaviour
 		// Steps alpha from 1/n to 1 every 0.02s, so frameNmbr 50 takes about one second.
 		for (float i = 1; i <= frameNmbr; i ++)
 		{
-			myColor.a = i/frameNmbr*1;
+			myColor.a = i/frameNmbr;
 			MyBackGround.gameObject.GetComponent<SpriteRenderer>().color = myColor;
 			yield return new WaitForSeconds(0.02f);
 		}
@@ -48,7 +48,7 @@ public class triggerOpacity : MonoBehaviour
 			// Runs n+1 steps and includes i = 0, so the fade ends at alpha 0.
 			for (float i = frameNmbr; i >= 0; i --)
 			{
-				myColor.a = i/frameNmbr*1;
+				myColor.a = i/frameNmbr;
 				MyBackGround.gameObject.GetComponent<SpriteRenderer>().color = myColor;
 				yield return new WaitForSeconds(0.02f);
 			}
