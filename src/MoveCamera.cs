@@ -86,9 +86,9 @@ public class MoveCamera : MonoBehaviour
 	IEnumerator WaitForTitle()
 			{
 			yield return new WaitForSeconds(timeTitle);
-			// Raises SesameEnd to 2, so the GameManager loads destinationLevel.
+			// Sets SesameEnd to 2, so the GameManager loads destinationLevel.
 			Scr_GameManager.Instance().LevelToLoad = destinationLevel;
-			Scr_GameManager.Instance().SesameEnd++;
+			Scr_GameManager.Instance().SesameEnd = 2;
 			}
 
 }

@@ -67,6 +67,9 @@ public class EventTests : World
 		trigger.MyEvent = move.gameObject;
 		Host.Step(3);
 		Assert.True(move.Activation);
+		Host.Step(100);
+		Assert.Equal(3, Application.loadedLevel);
+		Assert.Equal(3, PlayerPrefs.GetInt("LevelSave"));
 	}
 
 	[Fact]
